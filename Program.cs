@@ -9,12 +9,16 @@ using Object = UnityEngine.Object;
 /// </summary>
 public static class Program {
 	static void Main(){
-		GameScene.Build();
-		TFGod.instance.TransitionTo("Title",null,0,"AfterFadeFrom");
+		Open();
 		string _line;
 		while((_line=Console.ReadLine())!=null && _line.Trim()!="quit"){
 			Console.Write(Do(_line));
 		}
+	}
+
+	public static void Open(){
+		GameScene.Build();
+		TFGod.instance.TransitionTo("Title",null,0,"AfterFadeFrom");
 	}
 
 	/// <summary>
