@@ -44,7 +44,6 @@ namespace UnityEngine {
 	public static class Random {
 		static System.Random r = new System.Random();
 		public static int Range(int min, int max){ return r.Next(min, max); }
-		public static float Range(float min, float max){ return min + (float)r.NextDouble() * (max - min); }
 	}
 
 	public static class PlayerPrefs {

@@ -6,7 +6,7 @@ using System.Collections;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	public enum EaseType { linear, easeOutElastic }
+	public enum EaseType { easeOutElastic }
 	Hashtable h_Args;
 	Func<float, object> f_Apply;
 	float f_Elapsed;
