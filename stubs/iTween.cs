@@ -9,7 +9,7 @@ public class iTween : MonoBehaviour {
 	public enum EaseType { easeOutElastic }
 	Hashtable h_Args;
 	Func<float, object> f_Apply;
-	float f_Elapsed;
+	float f_Elapsed, f_Delay, f_Time;
 
 	public static Hashtable Hash(params object[] args){
 		Hashtable _h = new Hashtable();
@@ -28,6 +28,8 @@ public class iTween : MonoBehaviour {
 		iTween _tw = _go.AddComponent<iTween>();
 		_tw.h_Args = _h;
 		_tw.f_Apply = _apply;
+		_tw.f_Delay = Get(_h, "delay", 0);
+		_tw.f_Time = Get(_h, "time", 1);
 	}
 
 	public static void ScaleTo(GameObject target, Hashtable args){ Scale(target, args, false); }
@@ -64,9 +66,8 @@ public class iTween : MonoBehaviour {
 
 	void Update(){
 		f_Elapsed += Time.deltaTime;
-		float _delay = Get(h_Args, "delay", 0), _time = Get(h_Args, "time", 1);
-		if(f_Elapsed < _delay){ return; }
-		float _f = _time <= 0 ? 1 : Math.Min(1, (f_Elapsed - _delay) / _time);
+		if(f_Elapsed < f_Delay){ return; }
+		float _f = f_Time <= 0 ? 1 : Math.Min(1, (f_Elapsed - f_Delay) / f_Time);
 		object _v = f_Apply(_f);
 		if(h_Args.ContainsKey("onupdate")){
 			Receiver("onupdatetarget").SendMessage((string)h_Args["onupdate"], _v, SendMessageOptions.DontRequireReceiver);

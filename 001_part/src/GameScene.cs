@@ -72,8 +72,9 @@ public static class GameScene {
 		HintShop _hs=_go.AddComponent<HintShop>();
 		_hs.go_Opts=Child(_go,"Opts");
 		_hs.go_Video=Button(_hs.go_Opts,"BTN_PlayHintVideo",_go,0,50);
-		_hs.go_VideoLoading=Label(_hs.go_Opts,"VideoLoading",0,50).gameObject;
-		_hs.go_VideoLoading.GetComponent<UILabel>().text="Loading video";
+		UILabel _loading=Label(_hs.go_Opts,"VideoLoading",0,50);
+		_loading.text="Loading video";
+		_hs.go_VideoLoading=_loading.gameObject;
 		Button(_hs.go_Opts,"BTN_HintDLC",_go,0,-50);
 		_hs.lbl_DLCprice=Label(_hs.go_Opts,"Price",100,-50);
 		_hs.go_Feedback=Child(_go,"Feedback");
