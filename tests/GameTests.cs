@@ -216,6 +216,12 @@ public class GameTests {
 		Do("tap BTN_Music");
 		Assert.True(MusicStore.IsPlaying());
 		Assert.Equal(0, PlayerPrefs.GetInt("MusicState"));
+		MusicStore.doPitchDown();
+		Do("wait 1");
+		MusicStore.doPitchUp();
+		Do("wait 0.5");
+		Assert.Equal(1f, MusicStore.Instance.audio.volume);
+		Assert.Equal(1f, MusicStore.Instance.audio.pitch);
 	}
 
 	[Fact]

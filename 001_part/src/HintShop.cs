@@ -99,6 +99,7 @@ public class HintShop : MonoBehaviour
 		if (b)
 		{
 			UIP				.enabled = true;
+			go_Video			.SetActive(false);
 			if (Application.isEditor)
 			{
 				go_Video		.SetActive(true);

@@ -102,7 +102,7 @@ public class MusicStore : MonoBehaviour
 	{
 		if (CanPlay())
 		{
-			iTween			.AudioTo(Instance.gameObject, 0.2f, 1f, 0.5f);
+			iTween			.AudioTo(Instance.gameObject, 1f, 1f, 0.5f);
 		}
 		else
 		{
