@@ -154,7 +154,7 @@ public static class GameScene {
 	static GameObject Particles(GameObject _prefabs, string _name){
 		GameObject _go=Child(_prefabs,_name);
 		_go.AddComponent<ParticleSystem>().duration=1f;
-		_go.AddComponent<ParticleAD>();
+		_go.AddComponent<ParticleAutoDestroy>();
 		return _go;
 	}
 

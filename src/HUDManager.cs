@@ -48,7 +48,7 @@ public class HUDManager : MonoBehaviour {
 	}
 
 	public void ShowExplosion(GameObject _go, bool _b){
-		NGUITools.AddChild(_go,go_Explosion).GetComponent<ParticleAD>().Setup(0f);
+		NGUITools.AddChild(_go,go_Explosion).GetComponent<ParticleAutoDestroy>().Setup(0f);
 	}
 
 	public void FoundBomb(){

@@ -201,7 +201,7 @@ public class PanelManager : MonoBehaviour {
 		if(_pnl.GetNum()==3){
 			_go.GetComponent<ParticleSystem>().startColor = Color.green;
 		}
-		_go.GetComponent<ParticleAD>().Setup(0f);
+		_go.GetComponent<ParticleAutoDestroy>().Setup(0f);
 	}
 	
 	

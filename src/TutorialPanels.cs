@@ -70,6 +70,6 @@ public class TutorialPanels : PanelManager {
 	}
 
 	public override void ShowPanelExplosion(GameObject _go){
-		NGUITools.AddChild(_go,go_Explosion).GetComponent<ParticleAD>().Setup(0f);
+		NGUITools.AddChild(_go,go_Explosion).GetComponent<ParticleAutoDestroy>().Setup(0f);
 	}
 }

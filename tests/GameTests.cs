@@ -229,8 +229,8 @@ public class GameTests {
 		Play();
 		Do("tap " + Panels(2).Concat(Panels(3)).First());
 		Do("tap " + Panels(1)[0]);
-		Assert.Equal(3, Object.FindObjectsOfType<ParticleAD>().Length);
+		Assert.Equal(3, Object.FindObjectsOfType<ParticleAutoDestroy>().Length);
 		Do("wait 1.5");
-		Assert.Empty(Object.FindObjectsOfType<ParticleAD>());
+		Assert.Empty(Object.FindObjectsOfType<ParticleAutoDestroy>());
 	}
 }

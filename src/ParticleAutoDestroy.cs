@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class ParticleAD : MonoBehaviour 
+public class ParticleAutoDestroy : MonoBehaviour 
 {
 	float f_TimeToWait;
 	public ParticleSystem[] a_PS;
@@ -30,7 +30,7 @@ public class ParticleAD : MonoBehaviour
 			
 		f_TimeToWait = maxDuration + _delay;
 		
-		StartCoroutine("CRBH");
+		StartCoroutine("DestroyWhenDead");
 		
 		for(int i = 0; i < a_PS.Length; i++)
 		{
@@ -38,7 +38,7 @@ public class ParticleAD : MonoBehaviour
 		}
 	}
 	
-	IEnumerator CRBH()
+	IEnumerator DestroyWhenDead()
 	{	
 		while(true)
 		{
