@@ -114,7 +114,7 @@ public class HintPanel : MonoBehaviour
 		if(i_ColorCount == 2)
 		{
 			i_ColorCount				= 0;
-			BMtarget					();
+			NotifyTarget				();
 		}
 	}
 
@@ -134,12 +134,12 @@ public class HintPanel : MonoBehaviour
 			}
 			else
 			{
-				BMtarget			();
+				NotifyTarget		();
 			}
 		}
 	}
 		
-	void BMtarget()
+	void NotifyTarget()
 	{
 		if (go_Target != null)
 			go_Target				.SendMessage("OnHintWindowDismissed");

@@ -162,12 +162,12 @@ public class HintShop : MonoBehaviour
 		else
 		{
 			UIP					.enabled = false;
-			BMtarget		();
+			NotifyTarget	();
 		}
 	}
 
 		
-	void BMtarget()
+	void NotifyTarget()
 	{
 		if (go_Target != null)
 		{
