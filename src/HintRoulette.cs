@@ -3,8 +3,8 @@ using UnityEngine;
 public class HintRoulette : MonoBehaviour 
 {
 	private UIWidget 	UIW;
-	private Color		cw;
-	private Color		cwa;
+	private Color		c_Base;
+	private Color		c_Clear;
 	public  string		str_Area;
 	public  string		str_SFX;
 	public 	float		f_goal 		= 0.01f;
@@ -22,9 +22,9 @@ public class HintRoulette : MonoBehaviour
 	{
 		transform.localPosition	= v3_LimitStart;
 		UIW						= transform.GetComponent<UIWidget>();
-		cw						= UIW.color;
-		cwa						= cw;
-		cwa.a					= 0;
+		c_Base					= UIW.color;
+		c_Clear					= c_Base;
+		c_Clear.a				= 0;
 		b_Setup					= true;
 	}
 
@@ -78,7 +78,7 @@ public class HintRoulette : MonoBehaviour
 		if (!b_Setup)
 			InnerSetup			();
 
-		UIW						.color = cw;
+		UIW						.color = c_Base;
 		transform				.localPosition	= v3_LimitStart;
 		count					= 0;
 		total					= _num;
@@ -106,7 +106,7 @@ public class HintRoulette : MonoBehaviour
 	void OnBounced()
 	{
 		UIW						.color = Color.white;
-		iTween					.ValueTo(gameObject, iTween.Hash("from", UIW.color, "to", cwa, "time", 0.2f, 
+		iTween					.ValueTo(gameObject, iTween.Hash("from", UIW.color, "to", c_Clear, "time", 0.2f, 
 																							"onupdate", "OnColoring", 
 																							"oncomplete", "AfterColored"));
 	}
@@ -137,6 +137,6 @@ public class HintRoulette : MonoBehaviour
 
 	public void ResetAll()
 	{
-		UIW						.color = cw;
+		UIW						.color = c_Base;
 	}
 }
