@@ -41,25 +41,25 @@ public partial class PanelGenerator : MonoBehaviour {
 	/// </summary>
 	static void makeArray(int minN, int maxN,int Bmb){
 		a_Nums = new int[5,5];
-		int _r=0,_c=0,_t=0;
+		int _placed=0,_row=0,_col=0;
 		sumaTotal = Random.Range(minN,maxN+1);
 		l_N23 = new List<int>();
 		sort2n3();
-		while(_r<l_N23.Count){
-			_c = Random.Range(0,5);
-			_t = Random.Range(0,5);
-			if(a_Nums[_c,_t]==0){
-				a_Nums[_c,_t]=l_N23[_r];
-				_r++;
+		while(_placed<l_N23.Count){
+			_row = Random.Range(0,5);
+			_col = Random.Range(0,5);
+			if(a_Nums[_row,_col]==0){
+				a_Nums[_row,_col]=l_N23[_placed];
+				_placed++;
 			}
 		}
-		_r=0;
-		while(_r<Bmb){
-			_c = Random.Range(0,5);
-			_t = Random.Range(0,5);
-			if(a_Nums[_c,_t]==0){
-				a_Nums[_c,_t]=4;
-				_r++;
+		_placed=0;
+		while(_placed<Bmb){
+			_row = Random.Range(0,5);
+			_col = Random.Range(0,5);
+			if(a_Nums[_row,_col]==0){
+				a_Nums[_row,_col]=4;
+				_placed++;
 			}
 		}
 		for(int i=0;i<=4;i++){
