@@ -58,13 +58,12 @@ public class PanelManager : MonoBehaviour {
 		GameObject _go;
 		Vector3 _pos = startPos;
 		int _id=0;
-		// _0 is always 0, so every slider name has a 0 in it.
-		int _0=0; int _2=0; int _3=0;
+		int _2=0; int _3=0;
 		SliderBH _sbh;
 		for(int i=0;i<5;i++){
 			_go= NGUITools.AddChild(gameObject, go_SliderV);
 			_go.transform.localPosition = _pos;
-			_go.name = "SlV_P"+_0+"_C"+i;
+			_go.name = "SlV_P0_C"+i;
 			_sbh=_go.GetComponent<SliderBH>();
 			_sbh.Setup(a_Sliders[0,i],false,false);
 			l_Sliders.Add(_sbh);
@@ -76,7 +75,7 @@ public class PanelManager : MonoBehaviour {
 		for(int i=0;i<5;i++){
 			_go= NGUITools.AddChild(gameObject, go_SliderV);
 			_go.transform.localPosition = _pos;
-			_go.name = "SlV_B"+_0+"_C"+i;
+			_go.name = "SlV_B0_C"+i;
 			_sbh=_go.GetComponent<SliderBH>();
 			_sbh.Setup(a_Sliders[1,i],false,true);
 			l_Sliders.Add(_sbh);
@@ -89,7 +88,7 @@ public class PanelManager : MonoBehaviour {
 		for(int i=0;i<5;i++){
 			_go= NGUITools.AddChild(gameObject, go_SliderH);
 			_go.transform.localPosition = _pos;
-			_go.name = "SlH_P"+_0+"_F"+i;
+			_go.name = "SlH_P0_F"+i;
 			_sbh=_go.GetComponent<SliderBH>();
 			_sbh.Setup(a_Sliders[2,i],true,false);
 			l_Sliders.Add(_sbh);
@@ -100,7 +99,7 @@ public class PanelManager : MonoBehaviour {
 		for(int i=0;i<5;i++){
 			_go= NGUITools.AddChild(gameObject, go_SliderH);
 			_go.transform.localPosition = _pos;
-			_go.name = "SlH_B"+_0+"_F"+i;
+			_go.name = "SlH_B0_F"+i;
 			_sbh=_go.GetComponent<SliderBH>();
 			_sbh.Setup(a_Sliders[3,i],true,true);
 			l_Sliders.Add(_sbh);
